@@ -1,0 +1,114 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityStandardAssets.CrossPlatformInput;
+public class MoveScript10 : MonoBehaviour
+{
+    public float moveSpeed = 15f;
+    public float jumpForce = 600f;
+    public Text cooo1;
+    public GameObject HudPanel;
+    public GameObject GameOverOverlay;
+    public Text ScoreText;
+    public GameObject panel;
+    public int score;
+    public GameObject panelka;
+    private float directionX;
+    private Rigidbody2D rb;
+    private Animator anim;
+    void Start()
+    {
+        rb = GetComponent<Rigidbody2D>();
+        anim = GetComponent<Animator>();
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        ScoreText.text = score.ToString();
+        directionX = CrossPlatformInputManager.GetAxis("Horizontal");
+        if (CrossPlatformInputManager.GetButtonDown("Jump"))
+        {
+            DoJump();
+
+        }
+        if (CrossPlatformInputManager.GetAxis("Horizontal") == 0)
+        {
+            anim.SetInteger("popka", 1);
+        }
+        else
+        {
+
+            Flip();
+            anim.SetInteger("popka", 2);
+        }
+
+    }
+    private void FixedUpdate()
+    {
+        rb.velocity = new Vector2(directionX * moveSpeed, rb.velocity.y);
+    }
+    public void DoJump()
+    {
+        if (rb.velocity.y == 0)
+        {
+            rb.AddForce(new Vector2(0, jumpForce), ForceMode2D.Force);
+        }
+    }
+    private void Flip()
+    {
+        if (CrossPlatformInputManager.GetAxis("Horizontal") < 0)
+        {
+            transform.localRotation = Quaternion.Euler(0, 180, 0);
+        }
+        if (CrossPlatformInputManager.GetAxis("Horizontal") > 0)
+            transform.localRotation = Quaternion.Euler(0, 0, 0);
+    }
+
+    void OnTriggerEnter2D(Collider2D shit)
+    {
+        if (shit.gameObject.tag == "op")
+        {
+            panel.SetActive(true);
+            anim.SetBool("dies", true);
+            if (PlayerPrefs.GetInt("Score") < score)
+            {
+                PlayerPrefs.SetInt("Score", score);
+            }
+            Time.timeScale = 0;
+            GameOverOverlay.SetActive(true);
+            HudPanel.SetActive(false);
+        }
+        if (shit.gameObject.tag == "coin")
+        {
+            Destroy(shit.gameObject);
+            score++;
+            PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin") + 1);
+        }
+        if (shit.gameObject.tag == "co")
+        {
+            Destroy(shit.gameObject);
+            score = score + 3;
+            PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin") + 1);
+            cooo1.text = PlayerPrefs.GetInt("Coin").ToString();
+        }
+    }
+    void OnCollisionEnter2D(Collision2D ob)
+    {
+        if (ob.gameObject.tag == "op")
+        {
+            GameOverOverlay.SetActive(true);
+            panel.SetActive(true);
+            anim.SetBool("dies", true);
+            if (PlayerPrefs.GetInt("Score") < score)
+            {
+                PlayerPrefs.SetInt("Score", score);
+            }
+            Time.timeScale = 0;
+            HudPanel.SetActive(false);
+        }
+    }
+
+
+
+}
