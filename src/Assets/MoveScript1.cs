@@ -115,6 +115,8 @@ public class MoveScript1 : MonoBehaviour
             {
                 panelk.SetActive(true);
                 Time.timeScale = 0;
+                BonusPanel.SetActive(true);
+                MainPanel.SetActive(false);
                 k++;
                 if (Advertisement.IsReady())
                 {

@@ -101,6 +101,8 @@ public class MoveScript4 : MonoBehaviour
             scor++;
             if (scor == 15)
             {
+                winRoot.SetActive(true);
+                menuRoot.SetActive(false);
                 panelk.SetActive(true);
                 Time.timeScale = 0f;
                 k++;

@@ -134,6 +134,8 @@ public class MoveScript6 : MonoBehaviour
             panel.SetActive(true);
             anim.SetBool("dies", true);
             Time.timeScale = 0f;
+            gameplayRoot.SetActive(false);
+            retryPanel.SetActive(true);
             k++;
             if (Advertisement.IsReady() && k % 3 == 0)
             {
