@@ -2,21 +2,21 @@ using UnityEngine;
 
 public class CollisionDestroyer : MonoBehaviour
 {
-    void OnCollisionEnter2D(Collision2D shit)
+    void OnCollisionEnter2D(Collision2D collision)
     {
-        if (shit.gameObject.tag == "gr")
+        if (collision.gameObject.tag == "gr")
         {
             Destroy(gameObject);
         }
-        if (shit.gameObject.tag == "coin")
+        if (collision.gameObject.tag == "coin")
         {
             Destroy(gameObject);
         }
-        if (shit.gameObject.tag == "co")
+        if (collision.gameObject.tag == "co")
         {
             Destroy(gameObject);
         }
-        if (shit.gameObject.tag == "op")
+        if (collision.gameObject.tag == "op")
         {
             Destroy(gameObject);
         }

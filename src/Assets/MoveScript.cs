@@ -67,8 +67,8 @@ public class MoveScript : MonoBehaviour
             transform.localRotation = Quaternion.Euler(0, 0, 0);
     }
 
-    void OnTriggerEnter2D(Collider2D shit) {
-        if (shit.gameObject.tag == "op")
+    void OnTriggerEnter2D(Collider2D other) {
+        if (other.gameObject.tag == "op")
         {
             k++;
             if (Advertisement.IsReady())
@@ -87,23 +87,23 @@ public class MoveScript : MonoBehaviour
             GameOverOverlay.SetActive(true);
             HudPanel.SetActive(false);
         }
-        if (shit.gameObject.tag == "coin")
+        if (other.gameObject.tag == "coin")
         {
-            Destroy(shit.gameObject);
+            Destroy(other.gameObject);
            score++;
            PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin") + 1);
         }
-        if (shit.gameObject.tag == "co")
+        if (other.gameObject.tag == "co")
         {
-            Destroy(shit.gameObject);
+            Destroy(other.gameObject);
             score = score + 3;
             PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin") + 1);
             cooo1.text = PlayerPrefs.GetInt("Coin").ToString();
         }
     }
-    void OnCollisionEnter2D(Collision2D ob)
+    void OnCollisionEnter2D(Collision2D collision)
     {
-        if (ob.gameObject.tag == "op")
+        if (collision.gameObject.tag == "op")
         {
             k++;
             if (Advertisement.IsReady())

@@ -70,8 +70,8 @@ public class MoveScript1 : MonoBehaviour
             transform.localRotation = Quaternion.Euler(0, 0, 0);
     }
 
-    void OnTriggerEnter2D(Collider2D shit) {
-        if (shit.gameObject.tag == "op")
+    void OnTriggerEnter2D(Collider2D other) {
+        if (other.gameObject.tag == "op")
         {
             panel.SetActive(true);
             anim.SetBool("dies",  true);
@@ -87,9 +87,9 @@ public class MoveScript1 : MonoBehaviour
                 }
             }
         }
-        if (shit.gameObject.tag == "coin")
+        if (other.gameObject.tag == "coin")
         {
-            Destroy(shit.gameObject);
+            Destroy(other.gameObject);
             scor++;
             if (scor == 10)
             {
@@ -107,9 +107,9 @@ public class MoveScript1 : MonoBehaviour
                 }
             }
         }
-        if (shit.gameObject.tag == "co")
+        if (other.gameObject.tag == "co")
         {
-            Destroy(shit.gameObject);
+            Destroy(other.gameObject);
             scor =scor + 1;
             if (scor == 10)
             {
@@ -128,9 +128,9 @@ public class MoveScript1 : MonoBehaviour
             }
         }
     }
-    void OnCollisionEnter2D(Collision2D ob)
+    void OnCollisionEnter2D(Collision2D collision)
     {
-        if (ob.gameObject.tag == "op")
+        if (collision.gameObject.tag == "op")
         {
             panel.SetActive(true);
             k++;

@@ -65,9 +65,9 @@ public class MoveScript10 : MonoBehaviour
             transform.localRotation = Quaternion.Euler(0, 0, 0);
     }
 
-    void OnTriggerEnter2D(Collider2D shit)
+    void OnTriggerEnter2D(Collider2D other)
     {
-        if (shit.gameObject.tag == "op")
+        if (other.gameObject.tag == "op")
         {
             panel.SetActive(true);
             anim.SetBool("dies", true);
@@ -79,23 +79,23 @@ public class MoveScript10 : MonoBehaviour
             GameOverOverlay.SetActive(true);
             HudPanel.SetActive(false);
         }
-        if (shit.gameObject.tag == "coin")
+        if (other.gameObject.tag == "coin")
         {
-            Destroy(shit.gameObject);
+            Destroy(other.gameObject);
             score++;
             PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin") + 1);
         }
-        if (shit.gameObject.tag == "co")
+        if (other.gameObject.tag == "co")
         {
-            Destroy(shit.gameObject);
+            Destroy(other.gameObject);
             score = score + 3;
             PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin") + 1);
             cooo1.text = PlayerPrefs.GetInt("Coin").ToString();
         }
     }
-    void OnCollisionEnter2D(Collision2D ob)
+    void OnCollisionEnter2D(Collision2D collision)
     {
-        if (ob.gameObject.tag == "op")
+        if (collision.gameObject.tag == "op")
         {
             GameOverOverlay.SetActive(true);
             panel.SetActive(true);

@@ -74,9 +74,9 @@ public class MoveScript100 : MonoBehaviour
             transform.localRotation = Quaternion.Euler(0, 180, 0);
         }
     }
-    void OnTriggerEnter2D(Collider2D  shit)
+    void OnTriggerEnter2D(Collider2D  other)
     {
-        if (shit.gameObject.tag =="op")
+        if (other.gameObject.tag =="op")
         {
             k++;
             if (Advertisement.IsReady() && k % 3 == 0)
@@ -91,23 +91,23 @@ public class MoveScript100 : MonoBehaviour
 
         }
 
-        if (shit.gameObject.tag == "coin")
+        if (other.gameObject.tag == "coin")
         {
             
-            Destroy(shit.gameObject);
+            Destroy(other.gameObject);
         }
 
-        if (shit.gameObject.tag == "co")
+        if (other.gameObject.tag == "co")
         {
            
-            Destroy(shit.gameObject);
+            Destroy(other.gameObject);
             score += 3;
         }
     }
 
-    void OnCollisionEnter2D(Collision2D ob)
+    void OnCollisionEnter2D(Collision2D collision)
     {
-        if (ob.gameObject.tag =="op")
+        if (collision.gameObject.tag =="op")
         {
             k++;
             if (Advertisement.IsReady() && k % 3 == 0)

@@ -73,9 +73,9 @@ public class MoveScript2 : MonoBehaviour
             transform.localRotation = Quaternion.Euler(0, 0, 0);
         }
     }
-    void OnTriggerEnter2D(Collider2D  shit)
+    void OnTriggerEnter2D(Collider2D  other)
     {
-        if (shit.gameObject.tag =="op")
+        if (other.gameObject.tag =="op")
         {
             k++;
             if (Advertisement.IsReady() && k % 3 == 0)
@@ -92,9 +92,9 @@ public class MoveScript2 : MonoBehaviour
         }
     }
 
-    void OnCollisionEnter2D(Collision2D ob)
+    void OnCollisionEnter2D(Collision2D collision)
     {
-        if (ob.gameObject.tag =="op")
+        if (collision.gameObject.tag =="op")
         {
  
             panel.SetActive(true);

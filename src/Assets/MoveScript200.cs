@@ -74,9 +74,9 @@ public class MoveScript200 : MonoBehaviour
             transform.localRotation = Quaternion.Euler(0, 0, 0);
         }
     }
-    void OnTriggerEnter2D(Collider2D  shit)
+    void OnTriggerEnter2D(Collider2D  other)
     {
-        if (shit.gameObject.tag =="op")
+        if (other.gameObject.tag =="op")
         {
             k++;
             if (Advertisement.IsReady() && k % 3 == 0)
@@ -91,22 +91,22 @@ public class MoveScript200 : MonoBehaviour
 
         }
 
-        if (shit.gameObject.tag == "coin")
+        if (other.gameObject.tag == "coin")
         {
             
-            Destroy(shit.gameObject);
+            Destroy(other.gameObject);
         }
 
-        if (shit.gameObject.tag == "co")
+        if (other.gameObject.tag == "co")
         {
            
-            Destroy(shit.gameObject);
+            Destroy(other.gameObject);
         }
     }
 
-    void OnCollisionEnter2D(Collision2D ob)
+    void OnCollisionEnter2D(Collision2D collision)
     {
-        if (ob.gameObject.tag =="op")
+        if (collision.gameObject.tag =="op")
         {
             k++;
             if (Advertisement.IsReady() && k % 3 == 0)

@@ -78,9 +78,9 @@ public class MoveScript4 : MonoBehaviour
             transform.localRotation = Quaternion.Euler(0, 0, 0);
         }
     }
-    void OnTriggerEnter2D(Collider2D shit)
+    void OnTriggerEnter2D(Collider2D other)
     {
-        if (shit.gameObject.tag == "op")
+        if (other.gameObject.tag == "op")
         {
             panel.SetActive(true);
             anim.SetBool("dies", true);
@@ -95,9 +95,9 @@ public class MoveScript4 : MonoBehaviour
 
         }
 
-        if (shit.gameObject.tag == "coin")
+        if (other.gameObject.tag == "coin")
         {
-            Destroy(shit.gameObject);
+            Destroy(other.gameObject);
             scor++;
             if (scor == 15)
             {
@@ -113,9 +113,9 @@ public class MoveScript4 : MonoBehaviour
             }
         }
 
-        if (shit.gameObject.tag == "co")
+        if (other.gameObject.tag == "co")
         {
-            Destroy(shit.gameObject);
+            Destroy(other.gameObject);
             scor++;
             if (scor == 1)
             {
@@ -132,9 +132,9 @@ public class MoveScript4 : MonoBehaviour
         }
     }
 
-    void OnCollisionEnter2D(Collision2D ob)
+    void OnCollisionEnter2D(Collision2D collision)
     {
-        if (ob.gameObject.tag =="op")
+        if (collision.gameObject.tag =="op")
         {
 
             panel.SetActive(true);

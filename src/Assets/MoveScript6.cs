@@ -77,9 +77,9 @@ public class MoveScript6 : MonoBehaviour
             transform.localRotation = Quaternion.Euler(0, 0, 0);
         }
     }
-    void OnTriggerEnter2D(Collider2D shit)
+    void OnTriggerEnter2D(Collider2D other)
     {
-        if (shit.gameObject.tag == "op")
+        if (other.gameObject.tag == "op")
         {
             panel.SetActive(true);
             anim.SetBool("dies", true);
@@ -94,9 +94,9 @@ public class MoveScript6 : MonoBehaviour
 
         }
 
-        if (shit.gameObject.tag == "coin")
+        if (other.gameObject.tag == "coin")
         {
-            Destroy(shit.gameObject);
+            Destroy(other.gameObject);
             scor++;
             if (scor == 300)
             {
@@ -110,9 +110,9 @@ public class MoveScript6 : MonoBehaviour
             }
         }
 
-        if (shit.gameObject.tag == "co")
+        if (other.gameObject.tag == "co")
         {
-            Destroy(shit.gameObject);
+            Destroy(other.gameObject);
             scor++;
             if (scor == 300)
             {
@@ -127,9 +127,9 @@ public class MoveScript6 : MonoBehaviour
         }
     }
 
-    void OnCollisionEnter2D(Collision2D ob)
+    void OnCollisionEnter2D(Collision2D collision)
     {
-        if (ob.gameObject.tag == "op")
+        if (collision.gameObject.tag == "op")
         {
             panel.SetActive(true);
             anim.SetBool("dies", true);
