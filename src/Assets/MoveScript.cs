@@ -9,7 +9,7 @@ public class MoveScript : MonoBehaviour
     public Text cooo1;
     public GameObject HudPanel;
     public GameObject GameOverOverlay;
-    private static int k = 0;
+    private static int roundsEnded = 0;
     public Text ScoreText;
     public GameObject panel;
     public int score;
@@ -70,10 +70,10 @@ public class MoveScript : MonoBehaviour
     void OnTriggerEnter2D(Collider2D other) {
         if (other.gameObject.tag == "op")
         {
-            k++;
+            roundsEnded++;
             if (Advertisement.IsReady())
             {
-                if (k % 3 == 0)
+                if (roundsEnded % 3 == 0)
                 {
                     Advertisement.Show();
                 }
@@ -105,10 +105,10 @@ public class MoveScript : MonoBehaviour
     {
         if (collision.gameObject.tag == "op")
         {
-            k++;
+            roundsEnded++;
             if (Advertisement.IsReady())
             {
-                if (k % 3 == 0)
+                if (roundsEnded % 3 == 0)
                 {
                     Advertisement.Show();
                 }

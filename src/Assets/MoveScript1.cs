@@ -8,7 +8,7 @@ public class MoveScript1 : MonoBehaviour
     public float jumpForce = 600f;
     public GameObject BonusPanel;
     public GameObject MainPanel;
-    private static int k = 0;
+    private static int roundsEnded = 0;
     public GameObject GameOverOverlay;
     public Text scorrr;
     public int scor;
@@ -78,10 +78,10 @@ public class MoveScript1 : MonoBehaviour
             Time.timeScale = 0;
             HudPanel.SetActive(false);
             GameOverOverlay.SetActive(true);
-            k++;
+            roundsEnded++;
             if (Advertisement.IsReady())
             {
-                if (k % 3 == 0)
+                if (roundsEnded % 3 == 0)
                 {
                     Advertisement.Show();
                 }
@@ -97,10 +97,10 @@ public class MoveScript1 : MonoBehaviour
                 Time.timeScale = 0;
                 BonusPanel.SetActive(true);
                 MainPanel.SetActive(false);
-                k++;
+                roundsEnded++;
                 if (Advertisement.IsReady())
                 {
-                    if (k % 3 == 0)
+                    if (roundsEnded % 3 == 0)
                     {
                         Advertisement.Show();
                     }
@@ -117,10 +117,10 @@ public class MoveScript1 : MonoBehaviour
                 Time.timeScale = 0;
                 BonusPanel.SetActive(true);
                 MainPanel.SetActive(false);
-                k++;
+                roundsEnded++;
                 if (Advertisement.IsReady())
                 {
-                    if (k % 3 == 0)
+                    if (roundsEnded % 3 == 0)
                     {
                         Advertisement.Show();
                     }
@@ -133,10 +133,10 @@ public class MoveScript1 : MonoBehaviour
         if (collision.gameObject.tag == "op")
         {
             panel.SetActive(true);
-            k++;
+            roundsEnded++;
             if (Advertisement.IsReady())
             {
-                if (k % 3 == 0)
+                if (roundsEnded % 3 == 0)
                 {
                     Advertisement.Show();
                 }

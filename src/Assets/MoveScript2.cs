@@ -6,7 +6,7 @@ using UnityEngine.Advertisements;
 
 public class MoveScript2 : MonoBehaviour
 {
-    static int k;
+    static int roundsEnded;
     public float moveSpeed = 15f;
     public float jumpForce = 600f;
     public GameObject retryPanel;
@@ -77,8 +77,8 @@ public class MoveScript2 : MonoBehaviour
     {
         if (other.gameObject.tag =="op")
         {
-            k++;
-            if (Advertisement.IsReady() && k % 3 == 0)
+            roundsEnded++;
+            if (Advertisement.IsReady() && roundsEnded % 3 == 0)
             {
                 Advertisement.Show();
             }
@@ -103,8 +103,8 @@ public class MoveScript2 : MonoBehaviour
 
             gameplayRoot.SetActive(false);
             retryPanel.SetActive(true);
-            k++;
-            if (Advertisement.IsReady() && k % 3 == 0)
+            roundsEnded++;
+            if (Advertisement.IsReady() && roundsEnded % 3 == 0)
             {
                 Advertisement.Show();
             }

@@ -6,7 +6,7 @@ using UnityEngine.Advertisements;
 
 public class MoveScript200 : MonoBehaviour
 {
-    static int k;
+    static int roundsEnded;
     public float moveSpeed = 15f;
     public float jumpForce = 600f;
     public Text cooo1;
@@ -78,8 +78,8 @@ public class MoveScript200 : MonoBehaviour
     {
         if (other.gameObject.tag =="op")
         {
-            k++;
-            if (Advertisement.IsReady() && k % 3 == 0)
+            roundsEnded++;
+            if (Advertisement.IsReady() && roundsEnded % 3 == 0)
             {
                 Advertisement.Show();
             }
@@ -108,8 +108,8 @@ public class MoveScript200 : MonoBehaviour
     {
         if (collision.gameObject.tag =="op")
         {
-            k++;
-            if (Advertisement.IsReady() && k % 3 == 0)
+            roundsEnded++;
+            if (Advertisement.IsReady() && roundsEnded % 3 == 0)
             {
                 Advertisement.Show();
             }

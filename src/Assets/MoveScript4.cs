@@ -8,7 +8,7 @@ public class MoveScript4 : MonoBehaviour
 {
     public GameObject winRoot;
     public GameObject menuRoot;
-    static int k;
+    static int roundsEnded;
     public float moveSpeed = 15f;
     public float jumpForce = 600f;
     public GameObject retryPanel;
@@ -87,8 +87,8 @@ public class MoveScript4 : MonoBehaviour
             Time.timeScale = 0f;
             gameplayRoot.SetActive(false);
             retryPanel.SetActive(true);
-            k++;
-            if (Advertisement.IsReady() && k % 3 == 0)
+            roundsEnded++;
+            if (Advertisement.IsReady() && roundsEnded % 3 == 0)
             {
                 Advertisement.Show();
             }
@@ -105,8 +105,8 @@ public class MoveScript4 : MonoBehaviour
                 menuRoot.SetActive(false);
                 panelk.SetActive(true);
                 Time.timeScale = 0f;
-                k++;
-                if (Advertisement.IsReady() && k % 3 == 0)
+                roundsEnded++;
+                if (Advertisement.IsReady() && roundsEnded % 3 == 0)
                 {
                     Advertisement.Show();
                 }
@@ -123,8 +123,8 @@ public class MoveScript4 : MonoBehaviour
                 menuRoot.SetActive(false);
                 panelk.SetActive(true);
                 Time.timeScale = 0f;
-                k++;
-                if (Advertisement.IsReady() && k % 3 == 0)
+                roundsEnded++;
+                if (Advertisement.IsReady() && roundsEnded % 3 == 0)
                 {
                     Advertisement.Show();
                 }
@@ -139,8 +139,8 @@ public class MoveScript4 : MonoBehaviour
 
             panel.SetActive(true);
             anim.SetBool("dies", true);
-            k++;
-            if (Advertisement.IsReady() && k % 3 == 0)
+            roundsEnded++;
+            if (Advertisement.IsReady() && roundsEnded % 3 == 0)
             {
                 Advertisement.Show();
             }

@@ -6,7 +6,7 @@ using UnityEngine.Advertisements;
 
 public class MoveScript6 : MonoBehaviour
 {
-    static int k;
+    static int roundsEnded;
     public float moveSpeed = 15f;
     public float jumpForce = 600f;
     public GameObject retryPanel;
@@ -86,8 +86,8 @@ public class MoveScript6 : MonoBehaviour
             Time.timeScale = 0f;
             gameplayRoot.SetActive(false);
             retryPanel.SetActive(true);
-            k++;
-            if (Advertisement.IsReady() && k % 3 == 0)
+            roundsEnded++;
+            if (Advertisement.IsReady() && roundsEnded % 3 == 0)
             {
                 Advertisement.Show();
             }
@@ -102,8 +102,8 @@ public class MoveScript6 : MonoBehaviour
             {
                 panelk.SetActive(true);
                 Time.timeScale = 0f;
-                k++;
-                if (Advertisement.IsReady() && k % 3 == 0)
+                roundsEnded++;
+                if (Advertisement.IsReady() && roundsEnded % 3 == 0)
                 {
                     Advertisement.Show();
                 }
@@ -118,8 +118,8 @@ public class MoveScript6 : MonoBehaviour
             {
                 panelk.SetActive(true);
                 Time.timeScale = 0f;
-                k++;
-                if (Advertisement.IsReady() && k % 3 == 0)
+                roundsEnded++;
+                if (Advertisement.IsReady() && roundsEnded % 3 == 0)
                 {
                     Advertisement.Show();
                 }
@@ -136,8 +136,8 @@ public class MoveScript6 : MonoBehaviour
             Time.timeScale = 0f;
             gameplayRoot.SetActive(false);
             retryPanel.SetActive(true);
-            k++;
-            if (Advertisement.IsReady() && k % 3 == 0)
+            roundsEnded++;
+            if (Advertisement.IsReady() && roundsEnded % 3 == 0)
             {
                 Advertisement.Show();
             }
