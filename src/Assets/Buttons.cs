@@ -75,8 +75,7 @@ public class Buttons : MonoBehaviour
     }
     private void OnMouseUpAsButton()
     {
-        string name = gameObject.name;
-        switch (name)
+        switch (gameObject.name)
         {
             case "1player":
                 Application.LoadLevel("lvl");   

@@ -7,8 +7,7 @@ public class ShopBuyButton : MonoBehaviour
     public GameObject ReadyToBuyMark;
     private void OnMouseUpAsButton()
     {
-        string name = gameObject.name;
-        switch (name)
+        switch (gameObject.name)
         {
             case "kupit":
                 if (PlayerPrefs.GetInt("Coin") > 350)

@@ -14,10 +14,10 @@ public class GameControlle : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        StartCoroutine(SpawnWawes());
+        StartCoroutine(SpawnWaves());
     }
 
-   IEnumerator SpawnWawes()
+   IEnumerator SpawnWaves()
     {
         yield return new WaitForSeconds(startWait);
        while (true)
